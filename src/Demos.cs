@@ -637,10 +637,10 @@ namespace PrCEDemo_NetCF
 
 							prinCE.JustifyVert = PrinterCE.JUSTIFY_VERT.PCE_JUST_TOP; // Caption below picture
 							// The captured path length plus one drops the folder name and its
-							// separator from the caption. The caption is drawn half a cell below
-							// the centre that the picture was drawn at.
+							// separator from the caption. The caption is drawn just below the
+							// picture, in the space kept for it at the bottom of the cell.
 							prinCE.DrawText( str.Substring(pathComponents + 1),
-								x, y + origY);
+								x, y + picHeight/2D);
 
 							x += thumbWidth; // Ready for next image
 							// x is a cell centre, so it passes prWidth only after the last cell in
