@@ -663,7 +663,7 @@ namespace PrCEDemo_NetCF
 					} // for each file in folder
 				} // If Directory exists
 
-				prinCE.NewPage();
+				prinCE.EndDoc();
 			}
 			catch (PrinterCEException)
 			{	//	Normally handle the exception, but for a simple Hello World demo,
@@ -696,6 +696,7 @@ namespace PrCEDemo_NetCF
 					string fileName = dlg.FileName;
 					StreamReader streamReader = new StreamReader( fileName );
 					string str = streamReader.ReadToEnd();
+					streamReader.Close();
 
 					// Create new PrinterCE object
 					prinCE = new PrinterCE( LICENSE_KEY );

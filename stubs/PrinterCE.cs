@@ -1,8 +1,9 @@
 // Stand-in for the print engine (PrinterCE.NetCF) and its printer. The printer is a folder:
-// each finished page is drawn into a white 200 dpi image and saved as a PNG file in the
-// folder named by the environment variable PRINTOUT (default: "printout" in the current
-// folder).
+// each page is drawn into a white 200 dpi image, and EndDoc saves the document's pages as PNG
+// files in the folder named by the environment variable PRINTOUT (default: "printout" in the
+// current folder).
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -46,6 +47,7 @@ namespace FieldSoftware.PrinterCE_NetCF
 		string jobName;
 		int pageNumber;
 		Bitmap page;
+		readonly List<Bitmap> pages = new List<Bitmap>();	// finished, waiting for EndDoc
 		internal Graphics graphics;
 
 		public MEASUREMENT_UNITS ScaleMode { get; set; }
@@ -146,27 +148,36 @@ namespace FieldSoftware.PrinterCE_NetCF
 			graphics.Clear(Color.White);
 		}
 
-		void WritePage()
+		void FinishPage()
 		{
-			pageNumber++;
-			page.Save(Path.Combine(OutputFolder(), jobName + "-" + pageNumber.ToString("D3") + ".png"), ImageFormat.Png);
-			ShutDown();
+			graphics.Dispose();
+			pages.Add(page);
+			page = null;
 		}
 
 		public void NewPage()
 		{
-			WritePage();
+			FinishPage();
 			BlankPage();
 		}
 
 		public void EndDoc()
 		{
-			WritePage();
+			FinishPage();
+			foreach (Bitmap finished in pages)
+			{
+				pageNumber++;
+				finished.Save(Path.Combine(OutputFolder(), jobName + "-" + pageNumber.ToString("D3") + ".png"), ImageFormat.Png);
+			}
+			ShutDown();
 		}
 
-		// Releases the page; one that NewPage or EndDoc has not written is dropped.
+		// Releases the pages; a document that EndDoc has not ended is dropped.
 		public void ShutDown()
 		{
+			foreach (Bitmap finished in pages)
+				finished.Dispose();
+			pages.Clear();
 			if (page == null)
 				return;
 			graphics.Dispose();
