@@ -45,7 +45,6 @@ namespace FieldSoftware.PrinterCE_NetCF
 		readonly EXCEPTION_LEVEL exceptionLevel;
 		double pageWidth, pageHeight;			// inches
 		string jobName;
-		int pageNumber;
 		Bitmap page;
 		readonly List<Bitmap> pages = new List<Bitmap>();	// finished, waiting for EndDoc
 		internal Graphics graphics;
@@ -114,7 +113,6 @@ namespace FieldSoftware.PrinterCE_NetCF
 			pageWidth = paperSizes[paper, landscape ? 1 : 0];
 			pageHeight = paperSizes[paper, landscape ? 0 : 1];
 			jobName = DateTime.Now.ToString("yyyyMMdd-HHmmss-fff");
-			pageNumber = 0;
 			BlankPage();
 		}
 
@@ -164,11 +162,8 @@ namespace FieldSoftware.PrinterCE_NetCF
 		public void EndDoc()
 		{
 			FinishPage();
-			foreach (Bitmap finished in pages)
-			{
-				pageNumber++;
-				finished.Save(Path.Combine(OutputFolder(), jobName + "-" + pageNumber.ToString("D3") + ".png"), ImageFormat.Png);
-			}
+			for (int i = 0; i < pages.Count; i++)
+				pages[i].Save(Path.Combine(OutputFolder(), jobName + "-" + (i + 1).ToString("D3") + ".png"), ImageFormat.Png);
 			ShutDown();
 		}
 
