@@ -104,7 +104,7 @@ namespace PrCEDemo_NetCF
 				barCE.ScaleMode = PrinterCE.MEASUREMENT_UNITS.INCHES; // set measurement to inches
 				double xPos;
 				double yPos = 0.0;
-				double yHeight;
+				double barcodeWidth;
 				double prWidth = barCE.PrPgWidth;					// Page width in inches
 				double prHeight = barCE.PrPgHeight;					// Page height in inches
 				double textHeight = barCE.GetStringHeight;
@@ -115,93 +115,93 @@ namespace PrCEDemo_NetCF
 				{																	// 8.5in X 11in paper
 					barCE.DrawText("---- UPC EAN13, EAN8 ----", 0.0, yPos);
 					yPos += textHeight;
-					// Each draw call returns a value that this layout treats as the width just
-					// drawn. The next barcode in the row starts 0.25 in to the right of it.
-					yHeight = barCE.DrawUPC("781572", "31856","90000", 0.0, yPos, true,
+					// Each draw call returns the width just drawn. The next barcode in the row
+					// starts 0.25 in to the right of it.
+					barcodeWidth = barCE.DrawUPC("781572", "31856","90000", 0.0, yPos, true,
 							BarcodeCE.TYPE_UPC.PCE_EAN13, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
-					yHeight = barCE.DrawUPC("0123456","","", yHeight+0.25, yPos, true,
+					barcodeWidth = barCE.DrawUPC("0123456","","", barcodeWidth+0.25, yPos, true,
 							BarcodeCE.TYPE_UPC.PCE_EAN8, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 
 					yPos += 0.75;			// 1/2 in + .25in white space
 
 					barCE.DrawText("---- UPC : A+2, A, E+2, E ----", 0.0, yPos);
 					yPos += textHeight;
-					yHeight = barCE.DrawUPC("25274", "79382", "02", 0.0, yPos, true,
+					barcodeWidth = barCE.DrawUPC("25274", "79382", "02", 0.0, yPos, true,
 						BarcodeCE.TYPE_UPC.PCE_UPCA, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
-					xPos = yHeight + 0.25;
-					yHeight = barCE.DrawUPC("24100", "16149","", xPos, yPos, true,
+					xPos = barcodeWidth + 0.25;
+					barcodeWidth = barCE.DrawUPC("24100", "16149","", xPos, yPos, true,
 						BarcodeCE.TYPE_UPC.PCE_UPCA, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 					// xPos accumulates here so each barcode in the row sits after all of the
 					// earlier ones.
-					xPos += yHeight + 0.25;
-					yHeight = barCE.DrawUPC("123643", "", "02", xPos, yPos, true,
+					xPos += barcodeWidth + 0.25;
+					barcodeWidth = barCE.DrawUPC("123643", "", "02", xPos, yPos, true,
 						BarcodeCE.TYPE_UPC.PCE_UPCE, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
-					xPos += yHeight + 0.25;
-					yHeight = barCE.DrawUPC("522361","","", xPos, yPos, true,
+					xPos += barcodeWidth + 0.25;
+					barcodeWidth = barCE.DrawUPC("522361","","", xPos, yPos, true,
 						BarcodeCE.TYPE_UPC.PCE_UPCE, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 					yPos += 0.75;			// 1/2 in + .25 in white space
 
 					barCE.DrawText("---- Code MSI Plessey: Mod1010, Mod1110, Mod10----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawMSI("987654",0.0,yPos,true, BarcodeCE.TYPE_MSI.PCE_MOD1010_MOD10,
+					barcodeWidth = barCE.DrawMSI("987654",0.0,yPos,true, BarcodeCE.TYPE_MSI.PCE_MOD1010_MOD10,
 						BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
-					xPos = yHeight + 0.25;
-					yHeight = barCE.DrawMSI("987654",xPos,yPos,true,BarcodeCE.TYPE_MSI.PCE_MOD1110_MOD10,
+					xPos = barcodeWidth + 0.25;
+					barcodeWidth = barCE.DrawMSI("987654",xPos,yPos,true,BarcodeCE.TYPE_MSI.PCE_MOD1110_MOD10,
 						BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 					// xPos is not advanced, so a fourth barcode in this row would overlap this
 					// one.
-					yHeight = barCE.DrawMSI("987654", xPos + yHeight + 0.25, yPos, true,
+					barcodeWidth = barCE.DrawMSI("987654", xPos + barcodeWidth + 0.25, yPos, true,
 						BarcodeCE.TYPE_MSI.PCE_MOD1010_NOCHECKSUM, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 					yPos += 0.6;
 
 					barCE.DrawText("---- Code 93 : Base, Extend ----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCode93("CODE 93", 0.0, yPos, true, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
-					yHeight = barCE.DrawCode93("Extend 93", yHeight+0.25, yPos, true, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
+					barcodeWidth = barCE.DrawCode93("CODE 93", 0.0, yPos, true, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
+					barcodeWidth = barCE.DrawCode93("Extend 93", barcodeWidth+0.25, yPos, true, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
 					yPos += 0.6;
 
 					barCE.DrawText("---- Code 128 : Auto, Auto, UCC128 ----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCode128("CODE 128", 0.0, yPos, true,
+					barcodeWidth = barCE.DrawCode128("CODE 128", 0.0, yPos, true,
 						BarcodeCE.TYPE_128.PCE_128AUTO, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
-					xPos = yHeight + 0.2;
-					yHeight = barCE.DrawCode128("1234 abc", xPos, yPos, true,
+					xPos = barcodeWidth + 0.2;
+					barcodeWidth = barCE.DrawCode128("1234 abc", xPos, yPos, true,
 						BarcodeCE.TYPE_128.PCE_128AUTO, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
-					yHeight = barCE.DrawCode128("0123456789012345678", xPos + yHeight + 0.2, yPos,
+					barcodeWidth = barCE.DrawCode128("0123456789012345678", xPos + barcodeWidth + 0.2, yPos,
 						true, BarcodeCE.TYPE_128.PCE_EAN128, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
 					yPos += 0.75; // 0.5in + .25in white space
 
 					barCE.DrawText("---- Codabar : Base & Checksum16 ----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCodabar("a$123b", 0.00, yPos, true, BarcodeCE.TYPE_CODABAR.PCE_BASE, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
-					xPos = yHeight + 0.25;
-					yHeight = barCE.DrawCodabar("A123456B", xPos, yPos, true, BarcodeCE.TYPE_CODABAR.PCE_CHECKSUM16, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
+					barcodeWidth = barCE.DrawCodabar("a$123b", 0.00, yPos, true, BarcodeCE.TYPE_CODABAR.PCE_BASE, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
+					xPos = barcodeWidth + 0.25;
+					barcodeWidth = barCE.DrawCodabar("A123456B", xPos, yPos, true, BarcodeCE.TYPE_CODABAR.PCE_CHECKSUM16, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 					yPos += 0.6;
 
 					barCE.DrawText( "---- CODE 3 of 9 : Normal, Checksum, HIBC, Normal ----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCode39("Extend39", 0.0, yPos, true,
+					barcodeWidth = barCE.DrawCode39("Extend39", 0.0, yPos, true,
 						BarcodeCE.TYPE_39.PCE_CODE39, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
-					yHeight = barCE.DrawCode39("MOD43", yHeight+0.25, yPos, true,
+					barcodeWidth = barCE.DrawCode39("MOD43", barcodeWidth+0.25, yPos, true,
 						BarcodeCE.TYPE_39.PCE_CODE39_CHK, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, false );
 					yPos += 0.5;
 
-					yHeight = barCE.DrawCode39("HIBC CODE", 0.0, yPos, true,
+					barcodeWidth = barCE.DrawCode39("HIBC CODE", 0.0, yPos, true,
 						BarcodeCE.TYPE_39.PCE_CODE39_HIBC, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, false );
-					yHeight = barCE.DrawCode39("LIBRARY", yHeight+0.25, yPos, true,
+					barcodeWidth = barCE.DrawCode39("LIBRARY", barcodeWidth+0.25, yPos, true,
 						BarcodeCE.TYPE_39.PCE_CODE39, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, false );
 					yPos += 0.6;
 
 					barCE.DrawText("---- CODE 2 of 5 : Base, Checksum ----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.Draw2of5("1991", 0.0, yPos, true, BarcodeCE.TYPE_2of5.PCE_2of5INTERL_BASE, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
-					yHeight = barCE.Draw2of5("12345678", yHeight+0.25, yPos, true, BarcodeCE.TYPE_2of5.PCE_2of5INTERL_CHECKSUM, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
+					barcodeWidth = barCE.Draw2of5("1991", 0.0, yPos, true, BarcodeCE.TYPE_2of5.PCE_2of5INTERL_BASE, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
+					barcodeWidth = barCE.Draw2of5("12345678", barcodeWidth+0.25, yPos, true, BarcodeCE.TYPE_2of5.PCE_2of5INTERL_CHECKSUM, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
 					yPos += 0.6;
 
 					barCE.DrawText("---- PostNet ----", 0.0, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawPostnet("95709-9694", 0.0, yPos, true);
-					yHeight = barCE.DrawPostnet("94294-0894", yHeight+0.25, yPos, true);
+					barcodeWidth = barCE.DrawPostnet("95709-9694", 0.0, yPos, true);
+					barcodeWidth = barCE.DrawPostnet("94294-0894", barcodeWidth+0.25, yPos, true);
 				}
 				else
 				{	// Smaller paper: barcodes centered, new page when needed
@@ -211,7 +211,7 @@ namespace PrCEDemo_NetCF
 					barCE.JustifyHoriz = PrinterCE.JUSTIFY_HORIZ.PCE_JUST_CENTER;
 					barCE.DrawText("---- UPC A ----", xPos, yPos);
 					yPos += textHeight;
-					yHeight = barCE.DrawUPC("24100", "16149", "", xPos, yPos, true,
+					barcodeWidth = barCE.DrawUPC("24100", "16149", "", xPos, yPos, true,
 						BarcodeCE.TYPE_UPC.PCE_UPCA, 0, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 
 					yPos += 0.75;	// Increment for barcode and white space
@@ -225,7 +225,7 @@ namespace PrCEDemo_NetCF
 
 					barCE.DrawText("---- Code MSI Plessey ----", xPos, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawMSI("987654", xPos, yPos, true,
+					barcodeWidth = barCE.DrawMSI("987654", xPos, yPos, true,
 						BarcodeCE.TYPE_MSI.PCE_MOD1010_MOD10, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 
 					yPos +=0.6;
@@ -237,7 +237,7 @@ namespace PrCEDemo_NetCF
 				
 					barCE.DrawText("---- Code 93 ----", xPos, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCode93("CODE 93", xPos, yPos, true, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
+					barcodeWidth = barCE.DrawCode93("CODE 93", xPos, yPos, true, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, true );
 
 					yPos    +=0.6;
 					// A larger margin of 0.95 in is kept ahead of the Code 128 block.
@@ -249,7 +249,7 @@ namespace PrCEDemo_NetCF
 				
 					barCE.DrawText("---- Code 128 ----", xPos, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCode128("1234 abc", xPos, yPos, true, BarcodeCE.TYPE_128.PCE_128AUTO, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
+					barcodeWidth = barCE.DrawCode128("1234 abc", xPos, yPos, true, BarcodeCE.TYPE_128.PCE_128AUTO, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
 
 					yPos    +=0.75; //  0.5in + .25in white space
 					if ((yPos + 0.8) >= prHeight) // Issue new page when next barcode won't fit
@@ -260,7 +260,7 @@ namespace PrCEDemo_NetCF
 
 					barCE.DrawText("---- Codabar ----", xPos, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCodabar("A123456B", xPos, yPos, true, BarcodeCE.TYPE_CODABAR.PCE_CHECKSUM16, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
+					barcodeWidth = barCE.DrawCodabar("A123456B", xPos, yPos, true, BarcodeCE.TYPE_CODABAR.PCE_CHECKSUM16, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER);
 
 					yPos    +=0.6;
 					if ((yPos + 0.8) >= prHeight) // Issue new page when next barcode won't fit
@@ -271,7 +271,7 @@ namespace PrCEDemo_NetCF
 
 					barCE.DrawText( "---- CODE 3 of 9 ----", xPos, yPos );
 					yPos += textHeight;
-					yHeight = barCE.DrawCode39("LIBRARY", xPos, yPos, true, BarcodeCE.TYPE_39.PCE_CODE39, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, false );
+					barcodeWidth = barCE.DrawCode39("LIBRARY", xPos, yPos, true, BarcodeCE.TYPE_39.PCE_CODE39, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER, false );
 
 					yPos    +=0.6;
 					if ((yPos + 0.8) >= prHeight) // Issue new page when next barcode won't fit
@@ -282,7 +282,7 @@ namespace PrCEDemo_NetCF
 
 					barCE.DrawText("---- CODE 2 of 5 ----", xPos, yPos );
 					yPos += textHeight;
-					yHeight = barCE.Draw2of5("12345678", xPos, yPos, true, BarcodeCE.TYPE_2of5.PCE_2of5INTERL_CHECKSUM, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
+					barcodeWidth = barCE.Draw2of5("12345678", xPos, yPos, true, BarcodeCE.TYPE_2of5.PCE_2of5INTERL_CHECKSUM, BarcodeCE.BARCODE_FIT.PCE_BARCODE_FIT_SMALLER );
 
 					yPos    +=0.6;
 					if ((yPos + 0.8) >= prHeight) // Issue new page when next barcode won't fit
@@ -296,7 +296,7 @@ namespace PrCEDemo_NetCF
 					{
 						barCE.DrawText("---- PostNet ----", xPos, yPos );
 						yPos += textHeight;
-						yHeight = barCE.DrawPostnet("94294-0894", xPos, yPos, true);
+						barcodeWidth = barCE.DrawPostnet("94294-0894", xPos, yPos, true);
 					}
 				}
 
