@@ -617,7 +617,7 @@ namespace PrCEDemo_NetCF
 				prinCE.FontSize = 9; // Font 9 point for captions
 
 				string path = "\\Images";
-				int pathComponents = path.Length;
+				int pathLength = path.Length;
  
 				if ( Directory.Exists(path) )
 				{
@@ -639,7 +639,7 @@ namespace PrCEDemo_NetCF
 							// The captured path length plus one drops the folder name and its
 							// separator from the caption. The caption is drawn just below the
 							// picture, in the space kept for it at the bottom of the cell.
-							prinCE.DrawText( str.Substring(pathComponents + 1),
+							prinCE.DrawText( str.Substring(pathLength + 1),
 								x, y + picHeight/2D);
 
 							x += thumbWidth; // Ready for next image
