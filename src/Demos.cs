@@ -441,7 +441,7 @@ namespace PrCEDemo_NetCF
 				double vertDivision;
 				double x;
 				double y;
-				double lstringHeight;
+				double textHeight;
 
 				prinCE.JustifyHoriz = PrinterCE.JUSTIFY_HORIZ.PCE_JUST_CENTER;
 				prinCE.JustifyVert = PrinterCE.JUSTIFY_VERT.PCE_JUST_MID;
@@ -474,13 +474,13 @@ namespace PrCEDemo_NetCF
 
 				//	Draw title centered at proper height
 				x = pgWidth / 2D;
-				lstringHeight = prinCE.GetStringHeight;
+				textHeight = prinCE.GetStringHeight;
 				// On short pages the drawing fills the page minus one text height. That leaves
 				// half a text height above the title and half a text height at the bottom.
 				if (pgHeight < 4320D)
 				{
-					pgHeight -= lstringHeight;	// Need 1/2 lstringHeight border at bottom
-					y = lstringHeight / 2D;
+					pgHeight -= textHeight;	// Need 1/2 textHeight border at bottom
+					y = textHeight / 2D;
 				}
 				else
 				{
@@ -492,7 +492,7 @@ namespace PrCEDemo_NetCF
 				//	Draw frame in black
 				left = 0D;
 				right = pgWidth;
-				y += lstringHeight / 2D;			// Move below title
+				y += textHeight / 2D;			// Move below title
 				// The drawing height is capped so tall pages get a drawing of fixed size.
 				if (pgHeight > 2880D)
 					pgHeight = 2880D;// Max height for picture
