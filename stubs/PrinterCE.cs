@@ -170,14 +170,11 @@ namespace FieldSoftware.PrinterCE_NetCF
 		// Releases the pages; a document that EndDoc has not ended is dropped.
 		public void ShutDown()
 		{
+			if (page != null)
+				FinishPage();
 			foreach (Bitmap finished in pages)
 				finished.Dispose();
 			pages.Clear();
-			if (page == null)
-				return;
-			graphics.Dispose();
-			page.Dispose();
-			page = null;
 		}
 
 		Pen MakePen()
